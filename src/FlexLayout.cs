@@ -22,7 +22,7 @@ namespace Naxam.Layouts
 				double childY = 0;
 				// An item wider than the row is never wrapped while the row is empty, so it sits
 				// alone on its row instead of leaving an empty row above it.
-				if (newWidth > Width && currentWidth > 0)
+				if (newWidth > width && currentWidth > 0)
 				{
 					currentWidth = childRect.Request.Width;
 					rowCount++;
@@ -32,10 +32,10 @@ namespace Naxam.Layouts
 					currentWidth = newWidth;
 				}
 
-				childX = currentWidth - childRect.Request.Width;
-				// The row top is the sum of the heights of the rows above it; rows of 40 and 30
-				// put row 2 at 70.
-				childY = maxHeights.Take(rowCount).Sum(d => d);
+				childX = x + currentWidth - childRect.Request.Width;
+				// The row top is y plus the sum of the heights of the rows above it; rows of 40 and 30
+				// put row 2 at y + 70.
+				childY = y + maxHeights.Take(rowCount).Sum(d => d);
 				var childFlexLayout = GetRectangleFromLayoutOption(child.VerticalOptions, childX, childY, childRect.Request.Width, childRect.Request.Height, maxHeights[rowCount % maxHeights.Count]);
 				LayoutChildIntoBoundingRegion(child, childFlexLayout);
 			}
@@ -57,7 +57,7 @@ namespace Naxam.Layouts
 
 				// This wrap test must match the one in LayoutChildren, or row heights and row
 				// indexes go out of step.
-				if (newWidth > Width && currentWidth > 0)
+				if (newWidth > width && currentWidth > 0)
 				{
 					currentWidth = childSize.Request.Width;
 					// The item that wraps belongs to the next row, so it is taken out before the

@@ -36,6 +36,18 @@ public class FlexLayoutTests
 		}, bounds);
 	}
 
+	[Fact]
+	public void PaddingOffsetsAndNarrowsTheRows()
+	{
+		var layout = new Naxam.Layouts.FlexLayout { Padding = new Thickness(10, 5) };
+		layout.Children.Add(Box(60, 20));
+		layout.Children.Add(Box(30, 10));
+		layout.Layout(new Rectangle(0, 0, 100, 300));
+
+		Assert.Equal(new Rectangle(10, 5, 60, 20), layout.Children[0].Bounds);
+		Assert.Equal(new Rectangle(10, 25, 30, 10), layout.Children[1].Bounds);
+	}
+
 	[Theory]
 	[InlineData(LayoutAlignment.Start, 0, 10)]
 	[InlineData(LayoutAlignment.Center, 15, 10)]
