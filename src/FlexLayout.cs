@@ -16,15 +16,15 @@ namespace Naxam.Layouts
 			foreach(var child in Children.Where(d => d.IsVisible))
 			{
 				if (child == null) continue;
-				var childRect = child.Measure(width, height, MeasureFlags.IncludeMargins);
-				double newWidth = currentWidth + childRect.Request.Width;
+				var childSize = child.Measure(width, height, MeasureFlags.IncludeMargins);
+				double newWidth = currentWidth + childSize.Request.Width;
 				double childX = 0;
 				double childY = 0;
 				// An item wider than the row is never wrapped while the row is empty, so it sits
 				// alone on its row instead of leaving an empty row above it.
 				if (newWidth > width && currentWidth > 0)
 				{
-					currentWidth = childRect.Request.Width;
+					currentWidth = childSize.Request.Width;
 					rowCount++;
 				}
 				else
@@ -32,12 +32,12 @@ namespace Naxam.Layouts
 					currentWidth = newWidth;
 				}
 
-				childX = x + currentWidth - childRect.Request.Width;
+				childX = x + currentWidth - childSize.Request.Width;
 				// The row top is y plus the sum of the heights of the rows above it; rows of 40 and 30
 				// put row 2 at y + 70.
 				childY = y + maxHeights.Take(rowCount).Sum(d => d);
-				var childFlexLayout = GetRectangleFromLayoutOption(child.VerticalOptions, childX, childY, childRect.Request.Width, childRect.Request.Height, maxHeights[rowCount % maxHeights.Count]);
-				LayoutChildIntoBoundingRegion(child, childFlexLayout);
+				var childBounds = GetRectangleFromLayoutOption(child.VerticalOptions, childX, childY, childSize.Request.Width, childSize.Request.Height, maxHeights[rowCount % maxHeights.Count]);
+				LayoutChildIntoBoundingRegion(child, childBounds);
 			}
 		}
 
