@@ -48,9 +48,8 @@ namespace Naxam.Layouts
 			List<double> heights = new List<double>();
 			foreach(var child in Children.Where(d => d.IsVisible))
 			{
-				View view = child;
-				if (view == null) continue;
-				var childSize = view.Measure(width, height, MeasureFlags.IncludeMargins);
+				if (child == null) continue;
+				var childSize = child.Measure(width, height, MeasureFlags.IncludeMargins);
 				double newWidth = currentWidth + childSize.Request.Width;
 
 				heights.Add(childSize.Request.Height);
